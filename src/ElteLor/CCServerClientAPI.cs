@@ -69,9 +69,7 @@ namespace ElteLor
         jObject.partner = partner;
         jObject.mode = mode.ToString();
 
-        // ASCII encoding turns any non-ASCII character in the credentials into '?', so the server
-        // would receive different text.
-        var ser = new System.Text.ASCIIEncoding();
+        var ser = new System.Text.UTF8Encoding();
         byte[] bytes = ser.GetBytes(jObject.ToString());
         request.ContentLength = bytes.Length;
         request.Method = "POST";
@@ -124,9 +122,7 @@ namespace ElteLor
 
         try
         {
-          var ser = new System.Text.ASCIIEncoding();
-          // Same ASCII rule as sign-in: accented names or addresses reach the server with '?' in
-          // place of those characters.
+          var ser = new System.Text.UTF8Encoding();
           byte[] bytes = ser.GetBytes(contactObject.ToString());
 
           request.Headers.Add(HttpRequestHeader.Authorization, "Bearer " + _bearer);

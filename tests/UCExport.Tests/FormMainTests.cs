@@ -108,6 +108,15 @@ namespace UCExport.Tests
     }
 
     [Fact]
+    public void ExportKeepsNonAsciiCharacters()
+    {
+      SignIn(host, "secret");
+      Export("Kovács Béla,,");
+      Click("buttonShow");
+      Assert.Contains("Contact 1: OK {\"errors\": [], \"data\": {\"name\": \"Kovács Béla\"", Log);
+    }
+
+    [Fact]
     public void ShowAndDeleteOneContact()
     {
       SignIn(host, "secret");

@@ -10,7 +10,7 @@ from http.server import BaseHTTPRequestHandler, HTTPServer
 
 port, credentials = int(sys.argv[1]), sys.argv[2:5]
 tokens, contacts, next_id = set(), {}, [1]
-NOT_FOUND = {"errors": ["Not found"]}
+NOT_FOUND, UNAUTHORIZED = {"errors": ["Not found"]}, {"errors": ["Unauthorized"]}
 
 
 class Handler(BaseHTTPRequestHandler):
@@ -30,14 +30,14 @@ class Handler(BaseHTTPRequestHandler):
             return self.reply(404, NOT_FOUND) or False
         auth = self.headers.get("Authorization", "")
         if not (auth.startswith("Bearer ") and auth[7:] in tokens):
-            return self.reply(401, {"errors": ["Unauthorized"]}) or False
+            return self.reply(401, UNAUTHORIZED) or False
         return match.group(1) and int(match.group(1))
 
     def do_POST(self):
         body = json.loads(self.rfile.read(int(self.headers.get("Content-Length", 0))) or b"{}")
         if re.fullmatch(r"/*api/v1/access_token", self.path):
             if [body.get(key) for key in ("username", "password", "partner")] != credentials:
-                return self.reply(401, {"errors": ["Unauthorized"]})
+                return self.reply(401, UNAUTHORIZED)
             token = secrets.token_hex(16)
             tokens.add(token)
             return self.reply(200, {"access_token": token})

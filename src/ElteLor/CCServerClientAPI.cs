@@ -151,6 +151,7 @@ namespace ElteLor
         }
         else
         {
+          httpResponse.Close();
           Reason = "Not Ok, but not an exception";
           return httpResponse.StatusCode;
         }
@@ -229,8 +230,8 @@ namespace ElteLor
       {
         callback(" Purge starting.");
         RootObject jContacts;
-        // Refetches the list after each pass and stops only when it comes back empty or the fetch
-        // fails. A contact that never deletes keeps it looping, since every pass finds it again.
+        // Refetches the list after each pass and stops when it comes back empty or a pass deletes
+        // nothing, since every later pass would find the same contacts. A failed fetch throws.
         while (Contacts(out jContacts) > 0)
         {
           callback("Found " + jContacts.data.Count.ToString());
@@ -244,9 +245,8 @@ namespace ElteLor
           {
             i = d.id;
             hsc = Delete(i);
-            // Only 200 counts as success; a delete answered with 204 or another 2xx is counted as
-            // a failure.
-            if (hsc != HttpStatusCode.OK)
+            // 200 and 204 count as success; any other reply is counted as a failure.
+            if (hsc != HttpStatusCode.OK && hsc != HttpStatusCode.NoContent)
             {
               callback(hsc.ToString() + "While deleteing id (" + i + ")");
               failures++;
@@ -258,6 +258,10 @@ namespace ElteLor
           }
           callback(successes.ToString() + " deleted ");
           callback(failures.ToString() + " failed to delete. ");
+          if (successes == 0)
+          {
+            return HttpStatusCode.ExpectationFailed;
+          }
         }
         callback(" Purge Complete.");
         return HttpStatusCode.OK;
@@ -278,8 +282,8 @@ namespace ElteLor
     }
 
     /// <summary>
-    /// Returns the number of contacts in a single GET, with 0 on any error; Purge cannot tell an
-    /// empty list from a failed request.
+    /// Returns the number of contacts in a single GET, with 0 when the reply can't be read; a failed
+    /// request throws its WebException to Purge.
     /// </summary>
     private int Contacts(out RootObject results)
     {
@@ -312,7 +316,7 @@ namespace ElteLor
       }
       catch (WebException)
       {
-        return 0;
+        throw;
       }
       catch (Exception ex)
       {

@@ -102,7 +102,7 @@ namespace UCExport
 
     private void buttonPurge_Click(object sender, EventArgs e)
     {
-      api.Purge(Log);
+      Log("Purge: " + api.Purge(Log));
     }
   }
 }

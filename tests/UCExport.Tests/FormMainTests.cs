@@ -21,10 +21,7 @@ namespace UCExport.Tests
 
     public FormMainTests()
     {
-      var listener = new TcpListener(IPAddress.Loopback, 0);
-      listener.Start();
-      int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-      listener.Stop();
+      int port = FreePort();
       string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../..");
       server = Process.Start(new ProcessStartInfo("python3", "\"" + root + "/stubs/ccserver.py\" " + port + " admin secret acme")
       {
@@ -49,7 +46,19 @@ namespace UCExport.Tests
     public void Dispose()
     {
       form.Dispose();
-      server.Kill();
+      if (!server.HasExited)
+      {
+        server.Kill();
+      }
+    }
+
+    private static int FreePort()
+    {
+      var listener = new TcpListener(IPAddress.Loopback, 0);
+      listener.Start();
+      int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+      listener.Stop();
+      return port;
     }
 
     private T Find<T>(string name) where T : Control
@@ -136,9 +145,41 @@ namespace UCExport.Tests
       Export("Ann,,", "Bob,,");
       Click("buttonPurge");
       Assert.Contains("Found 2", Log);
-      Assert.EndsWith("Purge Complete.", Log.TrimEnd());
+      Assert.EndsWith("Purge Complete." + Environment.NewLine + "Purge: OK", Log.TrimEnd());
       Click("buttonShow");
       Assert.Contains("Contact 1: NotFound {}", Log);
+      // A failed listing is a failed purge, not an empty list.
+      server.Kill();
+      server.WaitForExit();
+      Click("buttonPurge");
+      Assert.EndsWith(" Purge starting." + Environment.NewLine + "Purge: ExpectationFailed", Log.TrimEnd());
+    }
+
+    [Fact]
+    public void PurgeStopsWhenAPassDeletesNothing()
+    {
+      // A server that lists one contact on its first three listings, and refuses every delete.
+      int port = FreePort(), listings = 0;
+      var server = new HttpListener();
+      server.Prefixes.Add("http://localhost:" + port + "/");
+      server.Start();
+      new Thread(() =>
+      {
+        while (true)
+        {
+          var context = server.GetContext();
+          string method = context.Request.HttpMethod;
+          listings += method == "GET" ? 1 : 0;
+          context.Response.StatusCode = method == "DELETE" ? 500 : 200;
+          byte[] body = System.Text.Encoding.UTF8.GetBytes(method == "POST" ? "{\"access_token\": \"t\"}"
+            : "{\"data\": [" + (listings <= 3 ? "{\"id\": 7}" : "") + "]}");
+          context.Response.OutputStream.Write(body, 0, body.Length);
+          context.Response.Close();
+        }
+      }) { IsBackground = true }.Start();
+      SignIn("http://localhost:" + port, "secret");
+      Click("buttonPurge");
+      Assert.EndsWith("1 failed to delete. " + Environment.NewLine + "Purge: ExpectationFailed", Log.TrimEnd());
     }
   }
 }

@@ -160,14 +160,14 @@ namespace UCExport.Tests
     {
       // A server that lists one contact on its first three listings, and refuses every delete.
       int port = FreePort(), listings = 0;
-      var server = new HttpListener();
-      server.Prefixes.Add("http://localhost:" + port + "/");
-      server.Start();
+      var refusingServer = new HttpListener();
+      refusingServer.Prefixes.Add("http://localhost:" + port + "/");
+      refusingServer.Start();
       new Thread(() =>
       {
         while (true)
         {
-          var context = server.GetContext();
+          var context = refusingServer.GetContext();
           string method = context.Request.HttpMethod;
           listings += method == "GET" ? 1 : 0;
           context.Response.StatusCode = method == "DELETE" ? 500 : 200;

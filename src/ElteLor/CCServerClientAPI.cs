@@ -142,7 +142,7 @@ namespace ElteLor
         if (httpResponse.StatusCode == HttpStatusCode.OK)
         {
           var responseReader = new System.IO.StreamReader(httpResponse.GetResponseStream(), System.Text.Encoding.UTF8);
-          var responseString = Newtonsoft.Json.JsonConvert.DeserializeObject(responseReader.ReadToEnd());
+          Newtonsoft.Json.JsonConvert.DeserializeObject(responseReader.ReadToEnd());
           httpResponse.Close();
           responseReader.Close();
 

@@ -190,11 +190,11 @@ namespace ElteLor
       }
     }
 
-    public HttpStatusCode Delete(int i)
+    public HttpStatusCode Delete(int id)
     {
       try
       {
-        var dr = WebRequest.Create(baseURI + "contacts/" + i.ToString()) as HttpWebRequest;
+        var dr = WebRequest.Create(baseURI + "contacts/" + id.ToString()) as HttpWebRequest;
 
         dr.ContentType = "application/json";
         dr.Headers.Add(HttpRequestHeader.Authorization, "Bearer " + _bearer);
@@ -235,7 +235,7 @@ namespace ElteLor
         while (Contacts(out jContacts) > 0)
         {
           callback("Found " + jContacts.data.Count.ToString());
-          int i = 0;
+          int id = 0;
 
           HttpStatusCode hsc;
 
@@ -243,12 +243,12 @@ namespace ElteLor
           int failures = 0;
           foreach (var d in jContacts.data)
           {
-            i = d.id;
-            hsc = Delete(i);
+            id = d.id;
+            hsc = Delete(id);
             // 200 and 204 count as success; any other reply is counted as a failure.
             if (hsc != HttpStatusCode.OK && hsc != HttpStatusCode.NoContent)
             {
-              callback(hsc.ToString() + "While deleteing id (" + i + ")");
+              callback(hsc.ToString() + "While deleteing id (" + id + ")");
               failures++;
             }
             else
@@ -328,11 +328,11 @@ namespace ElteLor
     /// <summary>
     /// Returns a JSON string containing a record, or "{}" if not found.
     /// </summary>
-    public HttpStatusCode Contact(int i, out string Contact)
+    public HttpStatusCode Contact(int id, out string Contact)
     {
       try
       {
-        var request = WebRequest.Create(baseURI + "contacts/" + i.ToString()) as HttpWebRequest;
+        var request = WebRequest.Create(baseURI + "contacts/" + id.ToString()) as HttpWebRequest;
 
         request.ContentType = "application/json";
 
